@@ -1,0 +1,25 @@
+using UnityEngine;
+using DG.Tweening;
+public class ParkTriger : MonoBehaviour {
+	public int hitCount;
+	public Transform target;
+	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.name=="ParkCube")
+		{
+			hitCount++;
+			target=other.transform;
+		}
+	}
+	void OnTriggerExit(Collider other) {
+		if(other.gameObject.name=="ParkCube")
+		{
+			hitCount--;
+			target=null;
+
+			if(this.name=="center")
+			{
+				CarParkGameRule.single.ingameMission.parkFailTimes+=1;
+			}
+		}
+	}
+}
