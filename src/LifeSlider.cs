@@ -13,6 +13,7 @@ public class LifeSlider : MonoBehaviour {
 	bool changePesent = true;
 	public void Start () {
 		NotificationCenter.DefaultCenter.AddObserver (this, "OnBuy");
+		PPAdder.GetSington ();
 
 		if (PlayerPrefs.GetInt ("RealMoneyBuyPP") == 1) {
 			PPAdder.GetSington ().AddPlayerLife (10);

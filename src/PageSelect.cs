@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PageSelect : MonoBehaviour {
+	public int maxPage;
+	public int nowPage;
+}
