@@ -57,6 +57,7 @@ public class TextChangeAnimation : MonoBehaviour {
 		startTime = GetTime ();
 
 		if (isStartChange) {
+			startNum = currentNum;
 			targetNum = num;
 			return;
 		}
