@@ -8,15 +8,18 @@ public class SplineMeshTests : World
 {
     CurvySpline spline;
 
-    CurvySplinePlaneMaker Maker(int points = 4)
+    static readonly Vector3[] Square = { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10), new Vector3(0, 0, 10) };
+
+    CurvySplinePlaneMaker Maker(int points = 4, Vector3[] at = null, CurvyInterpolation interpolation = CurvyInterpolation.Linear)
     {
+        at = at ?? Square;
         spline = Make<CurvySpline>();
-        spline.Interpolation = CurvyInterpolation.Linear;
+        spline.Interpolation = interpolation;
         for (int i = 0; i < points; i++)
         {
             var p = Make<CurvySplineSegment>().transform;
             p.SetParent(spline.transform);
-            p.localPosition = new Vector3(i == 1 || i == 2 ? 10 : 0, 0, i > 1 ? 10 : 0);
+            p.localPosition = at[i];
         }
         var g = new GameObject();
         g.SetActive(false);
@@ -54,7 +57,6 @@ public class SplineMeshTests : World
     [InlineData(E.FixedF, 0.25f, 5)]
     [InlineData(E.FixedDistance, 7.5f, 5)]
     [InlineData(E.Adaptive, 45f, 4)]
-    [InlineData(E.SegmentPoint, 1f, 4)]
     [InlineData(E.SegmentPointWithTwoNear, 1f, 10)]
     [InlineData(E.SegmentPointWithFourNear, 1f, 16)]
     [InlineData(E.Custom, 1f, 3)]
@@ -70,6 +72,26 @@ public class SplineMeshTests : World
         for (int i = 0; i < count; i++)
         {
             Near(spline.Interpolate(m.meshSegmentPointTfs[i]), mesh.vertices[i]);
+        }
+    }
+
+    [Theory]
+    [InlineData(CurvyInterpolation.Linear, new[] { 0f, 0, 0, 8, 0, 0, 8, 0, 2 })]
+    [InlineData(CurvyInterpolation.CatmullRom, new[] { 0f, 0, 0, 7, 0, 1, 12, 0, 6, 13, 0, 14 })]
+    public void SegmentPointPutsTheVerticesOnTheControlPointsOfUnequalSegments(CurvyInterpolation interpolation, float[] xyz)
+    {
+        var at = new Vector3[xyz.Length / 3];
+        for (int i = 0; i < at.Length; i++)
+        {
+            at[i] = new Vector3(xyz[i * 3], xyz[i * 3 + 1], xyz[i * 3 + 2]);
+        }
+        var m = Maker(at.Length, at, interpolation);
+        m.Extrusion = E.SegmentPoint;
+        var vertices = Build(m).vertices;
+        Assert.Equal(at.Length, vertices.Length);
+        for (int i = 0; i < at.Length; i++)
+        {
+            Near(at[i], vertices[i]);
         }
     }
 

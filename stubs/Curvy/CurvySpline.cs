@@ -60,19 +60,19 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public Vector3 Interpolate(float tf) { Prepare(); return Evaluate(tf, false); }
+        public Vector3 Interpolate(float tf) { Prepare(); return Evaluate(Parameter(tf), false); }
 
-        public Vector3 GetTangent(float tf) { Prepare(); return Evaluate(tf, true).normalized; }
+        public Vector3 GetTangent(float tf) { Prepare(); return Evaluate(Parameter(tf), true).normalized; }
 
         Vector3 Point(int index) { return points[Math.Max(0, Math.Min(index, points.Count - 1))].transform.localPosition; }
 
-        Vector3 Evaluate(float tf, bool tangent)
+        Vector3 Evaluate(float t, bool tangent)
         {
             if (SegmentCount == 0)
             {
                 return points.Count == 0 || tangent ? Vector3.zero : Point(0);
             }
-            float f = Mathf.Clamp01(tf) * SegmentCount;
+            float f = Mathf.Clamp01(t) * SegmentCount;
             int s = Math.Min((int)f, SegmentCount - 1);
             float u = f - s;
             Vector3 p0 = Point(s - 1), p1 = Point(s), p2 = Point(s + 1), p3 = Point(s + 2);
@@ -86,17 +86,9 @@ namespace FluffyUnderware.Curvy
             return tangent ? b + c * (2 * u) + d * (3 * u * u) : a + b * u + c * (u * u) + d * (u * u * u);
         }
 
-        public float TFToDistance(float tf)
+        float Parameter(float tf)
         {
-            Prepare();
-            float f = Mathf.Clamp01(tf) * (distances.Length - 1);
-            int i = Math.Min((int)f, Math.Max(distances.Length - 2, 0));
-            return distances.Length == 1 ? 0 : distances[i] + (distances[i + 1] - distances[i]) * (f - i);
-        }
-
-        public float DistanceToTF(float distance)
-        {
-            Prepare();
+            float distance = Mathf.Clamp01(tf) * Length;
             if (distance <= 0 || distances.Length == 1)
             {
                 return 0;
@@ -109,5 +101,9 @@ namespace FluffyUnderware.Curvy
             i = i >= 0 ? i : ~i - 1;
             return (i + (distance - distances[i]) / (distances[i + 1] - distances[i])) / (distances.Length - 1);
         }
+
+        public float TFToDistance(float tf) { return Mathf.Clamp01(tf) * Length; }
+
+        public float DistanceToTF(float distance) { return Length > 0 ? Mathf.Clamp01(distance / Length) : 0; }
     }
 }
