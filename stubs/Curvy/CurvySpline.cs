@@ -88,8 +88,8 @@ namespace FluffyUnderware.Curvy
 
         float Parameter(float tf)
         {
-            float distance = Mathf.Clamp01(tf) * Length;
-            if (distance <= 0 || distances.Length == 1)
+            float distance = TFToDistance(tf);
+            if (distance <= 0)
             {
                 return 0;
             }
