@@ -77,5 +77,8 @@ public class ControlTests : World
         pages.nowPage = 2;
         Play(0.05f);
         Assert.Equal(new[] { off, off, on }, dots.points.ConvertAll(p => p.sprite));
+        dots.Creat();
+        Play(0.05f);
+        Assert.Equal(new[] { off, off, on }, dots.points.ConvertAll(p => p.sprite));
     }
 }

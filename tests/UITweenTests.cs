@@ -209,10 +209,36 @@ public class UITweenTests : World
     }
 
     [Fact]
-    public void ConfiguredFromPrefab()
+    public void PerformOnHideTweensCallsBack()
     {
-        var p = Tween(T.uiScale, "p");
+        u = Tween(T.uiScale);
+        int calls = 0;
+        u.PerformOnHideTweens(() => calls++);
+        At(0.6f, 0.4f);
+        Assert.Equal(1, calls);
+    }
+
+    [Fact]
+    public void SetTweenHideReachesEachTweenThatHidesItsObject()
+    {
+        var a = Tween(T.uiScale, "z");
+        u = Tween(T.uiScale, "z");
+        a.rootTarget = a.gameObject;
+        u.rootTarget = u.gameObject;
+        UITween.SetTweenHide("z");
+        At(0, 0.4f);
+        Assert.Equal((false, false), (a.gameObject.activeSelf, u.gameObject.activeSelf));
+    }
+
+    [Theory]
+    [InlineData(T.uiScale)]
+    [InlineData(T.FillAmount)]
+    [InlineData(T.uiColorGradient)]
+    public void ConfiguredFromPrefab(T type)
+    {
+        var p = Tween(type, "p");
         p.showTargetScale = Vector3.one * 0.5f;
+        p.showTargetFillAmont = p.showTargetColorGradient = 0.5f;
         u = Tween(T.uiPosition, "c");
         UITween.PaterConfigureFromPrefabTween(u, p);
         u.Show();

@@ -431,6 +431,8 @@ namespace milaTor.Widget
 
         public void PerformOnHideTweens(Action callBack = null)
         {
+            if (callBack != null)
+                OverCallBack = callBack;
             this.Hide();
         }
         public void Hide()
@@ -1086,6 +1088,15 @@ namespace milaTor.Widget
             target.startAlpha = prefab.startAlpha;
             target.showTargetAlpha = prefab.showTargetAlpha;
             target.hideAlpha = prefab.hideAlpha;
+
+            target.startFillAmont = prefab.startFillAmont;
+            target.showTargetFillAmont = prefab.showTargetFillAmont;
+            target.hideFillAmont = prefab.hideFillAmont;
+
+            target.colorGradient = prefab.colorGradient;
+            target.showStartColorGradient = prefab.showStartColorGradient;
+            target.showTargetColorGradient = prefab.showTargetColorGradient;
+            target.hideColorGradient = prefab.hideColorGradient;
 
             target.hideActive = prefab.hideActive;
             target.showActive = prefab.showActive;
@@ -1846,11 +1857,12 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                UITween[] array = totalTweenList.ToArray();
+                for (int i = 0; i < array.Length; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (array[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetHide();
+                        array[i].SetHide();
                     }
                 }
             }
