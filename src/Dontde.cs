@@ -6,7 +6,7 @@ public class Dontde : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 	[ContextMenu("fgfgd")]
-	void sas()
+	void DestroyTrees()
    {
        while (GameObject.Find("Tree") != null)
        {

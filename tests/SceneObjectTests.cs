@@ -28,7 +28,7 @@ public class SceneObjectTests : World
         Assert.True(keep != null && tree == null);
         new GameObject("Tree").transform.SetParent(new GameObject("Tree").transform);
         new GameObject("Bush");
-        keep.SendMessage("sas");
+        keep.SendMessage("DestroyTrees");
         Assert.True(GameObject.Find("Tree") == null && GameObject.Find("Bush") != null);
     }
 
