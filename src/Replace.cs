@@ -4,7 +4,7 @@ public class Replace : MonoBehaviour {
 	public GameObject replaceObj;
 	void Awake () {
         Debug.Log("xdcfds");
-        GameObject obj = (GameObject)GameObject.Instantiate(replaceObj, transform.position, transform.rotation);
+        GameObject obj = GameObject.Instantiate(replaceObj, transform.position, transform.rotation);
 
 		obj.transform.parent = transform.parent;
 		Destroy(gameObject);
