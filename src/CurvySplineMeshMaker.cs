@@ -94,9 +94,7 @@ public class CurvySplineMeshMaker : MonoBehaviour
 
     bool CheckInEdit()
     {
-        bool flag = false;
-
-        return flag;
+        return false;
     }
 
     #endregion
@@ -460,8 +458,8 @@ public class CurvySplineMeshMaker : MonoBehaviour
 
         List<Vector3> allVertices = new List<Vector3>();
 
-        List<Vector2> allU2 = new List<Vector2>();
-        List<Vector4> allUv = new List<Vector4>();
+        List<Vector2> allUv = new List<Vector2>();
+        List<Vector4> allTangents = new List<Vector4>();
         List<Vector3> allNormals = new List<Vector3>();
         List<int> allIndex = new List<int>();
         Mesh resultMesh = new Mesh();
@@ -472,8 +470,8 @@ public class CurvySplineMeshMaker : MonoBehaviour
             if (meshList[i] != null)
             {
                 allVertices.AddRange(meshList[i].vertices);
-                allU2.AddRange(meshList[i].uv);
-                allUv.AddRange(meshList[i].tangents);
+                allUv.AddRange(meshList[i].uv);
+                allTangents.AddRange(meshList[i].tangents);
                 allNormals.AddRange(meshList[i].normals);
 
                 for (int j = 0; j < meshList[i].triangles.Length; j++)
@@ -486,8 +484,8 @@ public class CurvySplineMeshMaker : MonoBehaviour
         }
 
         resultMesh.vertices = allVertices.ToArray();
-        resultMesh.uv = allU2.ToArray();
-        resultMesh.tangents = allUv.ToArray();
+        resultMesh.uv = allUv.ToArray();
+        resultMesh.tangents = allTangents.ToArray();
         resultMesh.normals = allNormals.ToArray();
         resultMesh.triangles = allIndex.ToArray();
 
