@@ -39,40 +39,38 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker
             normals[j] = normal;
         }
 
-        List<int> list = new List<int>();
-        List<Vector3> list2 = new List<Vector3>();
+        List<int> triangles = new List<int>();
         if ((normalDirection & NormalDirection.Front) != 0)
         {
-            int[] array = new int[(vertices.Length - 2) * 3];
+            int[] frontTriangles = new int[(vertices.Length - 2) * 3];
             for (int k = 0; k < vertices.Length - 2; k++)
             {
-                array[k * 3] = 0;
-                array[k * 3 + 1] = k + 1;
-                array[k * 3 + 2] = k + 2;
+                frontTriangles[k * 3] = 0;
+                frontTriangles[k * 3 + 1] = k + 1;
+                frontTriangles[k * 3 + 2] = k + 2;
             }
 
-            list.AddRange(array);
+            triangles.AddRange(frontTriangles);
         }
 
         if ((normalDirection & NormalDirection.Back) != 0)
         {
-            int[] array2 = new int[(vertices.Length - 2) * 3];
+            int[] backTriangles = new int[(vertices.Length - 2) * 3];
             for (int l = 0; l < vertices.Length - 2; l++)
             {
-                array2[l * 3] = l + 2;
-                array2[l * 3 + 1] = l + 1;
-                array2[l * 3 + 2] = 0;
+                backTriangles[l * 3] = l + 2;
+                backTriangles[l * 3 + 1] = l + 1;
+                backTriangles[l * 3 + 2] = 0;
             }
 
-            list.AddRange(array2);
+            triangles.AddRange(backTriangles);
         }
 
-        list2.AddRange(normals);
         tempMesh.vertices = vertices;
         tempMesh.uv = uv;
         tempMesh.tangents = tangents;
-        tempMesh.triangles = list.ToArray();
-        tempMesh.normals = list2.ToArray();
+        tempMesh.triangles = triangles.ToArray();
+        tempMesh.normals = normals;
         SetMesh(tempMesh);
         base.UpdateMesh();
     }
