@@ -226,10 +226,10 @@ public class TextChangeAnimation : MonoBehaviour {
 			if (RequireIntFormat (valueFormat)) {
 				realString = ((int)value).ToString (valueFormat);
 			} else {
-				realString = ((float)value).ToString (valueFormat);
+				realString = value.ToString (valueFormat);
 			}
 		} else {
-			realString = ((float)value).ToString ();
+			realString = value.ToString ();
 		}
 		return realString;
 	}
