@@ -954,7 +954,7 @@ namespace milaTor.Widget
             {
                 if (isShow)
                 {
-                    if (ShowOverNextIDToPlayer != (string.Empty))
+                    if (ShowOverNextIDToPlayer != string.Empty)
                     {
                         if (ShowOverNextIDToPlayerDelay != 0)
                         {
@@ -968,7 +968,7 @@ namespace milaTor.Widget
                 }
                 if (isHide)
                 {
-                    if (HideOverNextIDToPlayer != (string.Empty))
+                    if (HideOverNextIDToPlayer != string.Empty)
                     {
                         if (HideOverNextIDToPlayerDelay != 0)
                         {
